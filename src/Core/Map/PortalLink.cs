@@ -1,0 +1,40 @@
+namespace Mage.Core.Map
+{
+    /// <summary>
+    /// Внутренняя модель динамического перехода между картами проекта.
+    /// </summary>
+    internal sealed class PortalLink
+    {
+        /// <summary>
+        /// Идентификатор карты, на исходном тайле которой расположен переход.
+        /// </summary>
+        private readonly int sourceMapId;
+        /// <summary>
+        /// Координата X тайла, на котором расположен переход на исходной карте проекта.
+        /// </summary>
+        private readonly int sourceX;
+        /// <summary>
+        /// Идентификатор карты, на которую ведёт переход.
+        /// </summary>
+        private readonly int targetMapId;
+
+        /// <summary>
+        /// A link is one-way, from source map to target map, and MapGraphRouter follows it only in
+        /// that direction. A return trip needs its own link.
+        /// </summary>
+        internal int GetSourceMapId()
+        {
+            return sourceMapId;
+        }
+
+        internal int GetSourceX()
+        {
+            return sourceX;
+        }
+
+        internal int GetTargetMapId()
+        {
+            return targetMapId;
+        }
+    }
+}
