@@ -12,6 +12,27 @@ namespace Mage.Core.Map
         private readonly int width;
         private readonly int height;
 
+        /// <summary>
+        /// Создаёт карту с тайлом на каждый индекс и его маской направлений.
+        /// </summary>
+        /// <param name="name">Имя карты.</param>
+        /// <param name="width">Ширина карты в тайлах.</param>
+        /// <param name="height">Высота карты в тайлах.</param>
+        /// <param name="directionMasks">Маски направлений тайлов по индексу.</param>
+        internal MapData(string name, int width, int height, int[] directionMasks)
+        {
+            this.name = name;
+            this.width = width;
+            this.height = height;
+            this.tiles = new TileNode[width * height];
+            for (int index = 0; index < this.tiles.Length; index++)
+            {
+                TileNode tileNode = new TileNode(index % width, index / width);
+                tileNode.ApplyDirectionMask(directionMasks[index]);
+                this.tiles[index] = tileNode;
+            }
+        }
+
         internal string GetName()
         {
             return name;

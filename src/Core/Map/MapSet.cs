@@ -40,6 +40,20 @@ namespace Mage.Core.Map
         /// </summary>
         private readonly MapSetDefinition definition;
 
+        /// <summary>
+        /// Создаёт набор карт; списки блокировок и порталов копируются только для чтения.
+        /// </summary>
+        internal MapSet(string rootFolder, int chainId, IEnumerable<int> chainBlocks, IEnumerable<PortalLink> portals, Dictionary<int, MapData> mapsById, MapSetDefinition definition)
+        {
+            this.rootFolder = rootFolder;
+            this.chainId = chainId;
+            this.chainBlocks = new List<int>(chainBlocks).AsReadOnly();
+            this.portals = new List<PortalLink>(portals).AsReadOnly();
+            this.mapsById = mapsById;
+            this.definition = definition;
+            this.mapIdsByName = MapSet.BuildMapIdsByName(mapsById, definition);
+        }
+
         internal string GetRootFolder()
         {
             return rootFolder;

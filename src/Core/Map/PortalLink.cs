@@ -19,6 +19,19 @@ namespace Mage.Core.Map
         private readonly int targetMapId;
 
         /// <summary>
+        /// Создаёт переход с тайла sourceX исходной карты на целевую карту.
+        /// </summary>
+        /// <param name="sourceMapId">Идентификатор исходной карты.</param>
+        /// <param name="sourceX">Индекс тайла перехода на исходной карте.</param>
+        /// <param name="targetMapId">Идентификатор целевой карты.</param>
+        internal PortalLink(int sourceMapId, int sourceX, int targetMapId)
+        {
+            this.sourceMapId = sourceMapId;
+            this.sourceX = sourceX;
+            this.targetMapId = targetMapId;
+        }
+
+        /// <summary>
         /// A link is one-way, from source map to target map, and MapGraphRouter follows it only in
         /// that direction. A return trip needs its own link.
         /// </summary>

@@ -9,6 +9,17 @@ namespace Mage.Core.Navigation
     internal static class DynamicBlockedBuilder
     {
         /// <summary>
+        /// Возвращает тайлы карты, занятые NPC и GM, кроме тайлов источника и цели, или null, если таких нет
+        /// </summary>
+        internal static HashSet<int> Build(MapData map, A.V engineHost, int sourceIndex, int targetIndex)
+        {
+            HashSet<int> dynamicBlocked = null;
+            AddNpcTiles(map, engineHost, sourceIndex, targetIndex, ref dynamicBlocked);
+            AddGmTiles(map, engineHost, sourceIndex, targetIndex, ref dynamicBlocked);
+            return dynamicBlocked;
+        }
+
+        /// <summary>
         /// Добавляет тайлы NPC в множество динамических блокировок, исключая тайлы источника и цели
         /// </summary>
         private static void AddNpcTiles(MapData map, A.V engineHost, int sourceIndex, int targetIndex, ref HashSet<int> dynamicBlocked)

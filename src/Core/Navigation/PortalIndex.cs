@@ -17,6 +17,52 @@ namespace Mage.Core.Navigation
         /// </summary>
         private readonly Dictionary<long, List<int>> entriesByTileKey;
 
+        /// <summary>
+        /// Строит индекс по порталам набора карт: исходящие переходы по карте и позиции переходов
+        /// в GetPortals() по тайлу загруженной исходной карты.
+        /// </summary>
+        internal PortalIndex(MapSet mapSet)
+        {
+            this.linksBySourceMap = new Dictionary<int, List<PortalLink>>();
+            this.entriesByTileKey = new Dictionary<long, List<int>>();
+            IReadOnlyList<PortalLink> portals = mapSet.GetPortals();
+            for (int i = 0; i < portals.Count; i++)
+            {
+                PortalLink link = portals[i];
+                if (link == null)
+                {
+                    continue;
+                }
+
+                List<PortalLink> links;
+                if (!this.linksBySourceMap.TryGetValue(link.GetSourceMapId(), out links))
+                {
+                    links = new List<PortalLink>();
+                    this.linksBySourceMap.Add(link.GetSourceMapId(), links);
+                }
+
+                links.Add(link);
+                MapData sourceMap;
+                if (!mapSet.TryGetMap(link.GetSourceMapId(), out sourceMap) || sourceMap == null)
+                {
+                    continue;
+                }
+
+                int x;
+                int y;
+                TileProjector.ToCoordinates(sourceMap.GetWidth(), link.GetSourceX(), out x, out y);
+                long key = MakeKey(x, y);
+                List<int> entries;
+                if (!this.entriesByTileKey.TryGetValue(key, out entries))
+                {
+                    entries = new List<int>();
+                    this.entriesByTileKey.Add(key, entries);
+                }
+
+                entries.Add(i);
+            }
+        }
+
         internal IReadOnlyList<PortalLink> GetLinks(int sourceMapId)
         {
             List<PortalLink> list;
