@@ -36,14 +36,14 @@ namespace A
     }
 
     /// <summary>
-    /// Stand-in for an NPC at tile (x, y).
+    /// Stand-in for a character standing at tile (x, y).
     /// </summary>
-    public sealed class X
+    public abstract class Character
     {
         private readonly int x;
         private readonly int y;
 
-        public X(int x, int y)
+        protected Character(int x, int y)
         {
             this.x = x;
             this.y = y;
@@ -61,27 +61,22 @@ namespace A
     }
 
     /// <summary>
-    /// Stand-in for a GM at tile (x, y).
+    /// Stand-in for an NPC.
     /// </summary>
-    public sealed class w
+    public sealed class X : Character
     {
-        private readonly int x;
-        private readonly int y;
-
-        public w(int x, int y)
+        public X(int x, int y) : base(x, y)
         {
-            this.x = x;
-            this.y = y;
         }
+    }
 
-        public int A()
+    /// <summary>
+    /// Stand-in for a GM.
+    /// </summary>
+    public sealed class w : Character
+    {
+        public w(int x, int y) : base(x, y)
         {
-            return this.x;
-        }
-
-        public int a()
-        {
-            return this.y;
         }
     }
 }
