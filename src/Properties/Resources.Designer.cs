@@ -22,6 +22,9 @@ namespace Mage.Properties {
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
+                if (object.ReferenceEquals(Resources.resourceMan, null)) {
+                    Resources.resourceMan = new global::System.Resources.ResourceManager("Mage.Properties.Resources", typeof(Resources).Assembly);
+                }
                 return Resources.resourceMan;
             }
         }
