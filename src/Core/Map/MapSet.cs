@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using Mage.MapPack;
 
 namespace Mage.Core.Map

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
-using MODSharp;
 using MODSharp.Entities;
-using MODSharp.Utilities;
 using SourceSharp;
 
 namespace MODSharp.Extensions;
@@ -12,8 +9,6 @@ namespace MODSharp.Extensions;
 /// </summary>
 public static partial class MODEntityExtensions
 {
-    // ==================== 6. Entity Hierarchy Traversal ====================
-
     /// <summary>
     /// Gets all ancestors of this entity of the specified type from immediate parent.
     /// </summary>

@@ -1,4 +1,0 @@
-// Declares the MODSharp.Utilities namespace that MODEntityExtensions imports; it has no types here.
-namespace MODSharp.Utilities
-{
-}
