@@ -10,24 +10,24 @@ namespace Mage.Core.Map
         /// </summary>
         private readonly int sourceMapId;
         /// <summary>
-        /// Координата X тайла, на котором расположен переход на исходной карте проекта.
+        /// Индекс тайла, на котором расположен переход на исходной карте проекта.
         /// </summary>
-        private readonly int sourceX;
+        private readonly int sourceTileIndex;
         /// <summary>
         /// Идентификатор карты, на которую ведёт переход.
         /// </summary>
         private readonly int targetMapId;
 
         /// <summary>
-        /// Создаёт переход с тайла sourceX исходной карты на целевую карту.
+        /// Создаёт переход с тайла sourceTileIndex исходной карты на целевую карту.
         /// </summary>
         /// <param name="sourceMapId">Идентификатор исходной карты.</param>
-        /// <param name="sourceX">Индекс тайла перехода на исходной карте.</param>
+        /// <param name="sourceTileIndex">Индекс тайла перехода на исходной карте.</param>
         /// <param name="targetMapId">Идентификатор целевой карты.</param>
-        internal PortalLink(int sourceMapId, int sourceX, int targetMapId)
+        internal PortalLink(int sourceMapId, int sourceTileIndex, int targetMapId)
         {
             this.sourceMapId = sourceMapId;
-            this.sourceX = sourceX;
+            this.sourceTileIndex = sourceTileIndex;
             this.targetMapId = targetMapId;
         }
 
@@ -40,9 +40,9 @@ namespace Mage.Core.Map
             return sourceMapId;
         }
 
-        internal int GetSourceX()
+        internal int GetSourceTileIndex()
         {
-            return sourceX;
+            return sourceTileIndex;
         }
 
         internal int GetTargetMapId()

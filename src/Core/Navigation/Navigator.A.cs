@@ -6,15 +6,15 @@ namespace Mage.Core.Navigation
     internal static partial class Navigator
     {
         /// <summary>
-        /// Ищет путь на карте mapData от startX до goalX на той же карте или, при allowDynamicPortals,
-        /// до портала первого перехода к карте goalMapId, который возвращается в exitTileIndex (иначе -1).
-        /// Обходит блокировки цепочки и тайлы NPC и GM.
+        /// Ищет путь на карте mapData от startTileIndex до goalTileIndex на той же карте или, при
+        /// allowDynamicPortals, до портала первого перехода к карте goalMapId, который возвращается в
+        /// exitTileIndex (иначе -1). Обходит блокировки цепочки и тайлы NPC и GM.
         /// </summary>
-        private static bool A(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startX, int goalMapId, int goalX, bool isArmor, bool allowDynamicPortals, PortalIndex portals, out List<int> tilePath, out int exitTileIndex)
+        private static bool A(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startTileIndex, int goalMapId, int goalTileIndex, bool isArmor, bool allowDynamicPortals, PortalIndex portals, out List<int> tilePath, out int exitTileIndex)
         {
             tilePath = null;
             exitTileIndex = -1;
-            int target = goalX;
+            int target = goalTileIndex;
             if (startMapId != goalMapId)
             {
                 int nextMapId;
@@ -38,15 +38,15 @@ namespace Mage.Core.Navigation
                     return false;
                 }
 
-                target = exit.GetSourceX();
+                target = exit.GetSourceTileIndex();
                 exitTileIndex = target;
             }
 
             IReadOnlyList<int> chainBlocks = mapSet.GetChainBlocks();
             HashSet<int> staticBlocked = chainBlocks == null || chainBlocks.Count == 0 ? null : new HashSet<int>(chainBlocks);
-            HashSet<int> blocked = BlockedMerger.Merge(staticBlocked, DynamicBlockedBuilder.Build(mapData, engineHost, startX, target));
+            HashSet<int> blocked = BlockedMerger.Merge(staticBlocked, DynamicBlockedBuilder.Build(mapData, engineHost, startTileIndex, target));
             GridNeighborProvider neighborProvider = new GridNeighborProvider(mapData, blocked);
-            tilePath = PathFinder.FindPath(neighborProvider, mapData.GetWidth(), startX, target);
+            tilePath = PathFinder.FindPath(neighborProvider, mapData.GetWidth(), startTileIndex, target);
             return tilePath != null;
         }
     }

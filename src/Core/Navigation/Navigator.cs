@@ -8,18 +8,18 @@ namespace Mage.Core.Navigation
     /// </summary>
     internal static partial class Navigator
     {
-        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startX, int goalMapId, int goalX, bool isArmor, bool allowDynamicPortals, out List<int> tilePath, out int exitTileIndex)
+        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startTileIndex, int goalMapId, int goalTileIndex, bool isArmor, bool allowDynamicPortals, out List<int> tilePath, out int exitTileIndex)
         {
             // A new PortalIndex is built on every call. The overload that takes a PortalIndex lets
             // a caller reuse one across searches.
             PortalIndex portals = new PortalIndex(mapSet);
-            return Navigator.A(mapData, mapSet, engineHost, startMapId, startX, goalMapId, goalX, isArmor, allowDynamicPortals, portals, out tilePath, out exitTileIndex);
+            return Navigator.A(mapData, mapSet, engineHost, startMapId, startTileIndex, goalMapId, goalTileIndex, isArmor, allowDynamicPortals, portals, out tilePath, out exitTileIndex);
         }
 
-        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startX, int goalMapId, int goalX, bool isArmor, bool allowDynamicPortals, out List<Direction> path, out int exitTileIndex)
+        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startTileIndex, int goalMapId, int goalTileIndex, bool isArmor, bool allowDynamicPortals, out List<Direction> path, out int exitTileIndex)
         {
             List<int> tilePath;
-            if (!Navigator.FindPath(mapData, mapSet, engineHost, startMapId, startX, goalMapId, goalX, isArmor, allowDynamicPortals, out tilePath, out exitTileIndex))
+            if (!Navigator.FindPath(mapData, mapSet, engineHost, startMapId, startTileIndex, goalMapId, goalTileIndex, isArmor, allowDynamicPortals, out tilePath, out exitTileIndex))
             {
                 path = null;
                 return false;
@@ -31,10 +31,10 @@ namespace Mage.Core.Navigation
             return path != null;
         }
 
-        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startX, int goalMapId, int goalX, bool isArmor, bool allowDynamicPortals, PortalIndex portals, out List<Direction> path, out int exitTileIndex)
+        internal static bool FindPath(MapData mapData, MapSet mapSet, A.V engineHost, int startMapId, int startTileIndex, int goalMapId, int goalTileIndex, bool isArmor, bool allowDynamicPortals, PortalIndex portals, out List<Direction> path, out int exitTileIndex)
         {
             List<int> tilePath;
-            if (!Navigator.A(mapData, mapSet, engineHost, startMapId, startX, goalMapId, goalX, isArmor, allowDynamicPortals, portals, out tilePath, out exitTileIndex))
+            if (!Navigator.A(mapData, mapSet, engineHost, startMapId, startTileIndex, goalMapId, goalTileIndex, isArmor, allowDynamicPortals, portals, out tilePath, out exitTileIndex))
             {
                 path = null;
                 return false;

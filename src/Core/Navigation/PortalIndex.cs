@@ -50,7 +50,7 @@ namespace Mage.Core.Navigation
 
                 int x;
                 int y;
-                TileProjector.ToCoordinates(sourceMap.GetWidth(), link.GetSourceX(), out x, out y);
+                TileProjector.ToCoordinates(sourceMap.GetWidth(), link.GetSourceTileIndex(), out x, out y);
                 long key = MakeKey(x, y);
                 List<int> entries;
                 if (!this.entriesByTileKey.TryGetValue(key, out entries))
