@@ -86,7 +86,6 @@ namespace Mage.Core.Map
         /// <returns>True, если карта найдена; иначе false.</returns>
         internal bool TryGetMap(int mapId, out MapData map)
         {
-            map = null;
             return this.mapsById.TryGetValue(mapId, out map);
         }
 
@@ -145,7 +144,6 @@ namespace Mage.Core.Map
         /// <returns>True, если карта найдена; иначе false.</returns>
         internal bool TryGetMap(string mapName, out int mapId, out MapData map)
         {
-            mapId = 0;
             map = null;
             // If the name resolves but that map is not loaded, this returns false while mapId
             // still holds the resolved id.

@@ -224,7 +224,7 @@ namespace Mage.Core.Map
         {
             // The hash depends only on coordinates, so it stays consistent with Equals. For
             // example, (1, 2) gives (527 + 1) * 31 + 2 = 16370.
-            return (unchecked(17 * 31) + this.GetX()) * 31 + this.GetY();
+            return (17 * 31 + this.GetX()) * 31 + this.GetY();
         }
 
         /// <summary>
@@ -235,7 +235,7 @@ namespace Mage.Core.Map
         {
             // Coordinates must fit in 16 bits. x is masked to its low 16 bits, but y is shifted
             // unmasked. For example, (3, 2) gives 0x00020003 = 131075.
-            return this.GetY() << 16 | this.GetX() & 65535;
+            return (this.GetY() << 16) | (this.GetX() & 0xFFFF);
         }
     }
 }

@@ -70,11 +70,11 @@ namespace Mage.Core.Navigation
             // TileNode.
             if ((mask & 1) != 0)
             {
-                int neighbor = y + 1;
+                int neighborY = y + 1;
                 // Edge checks keep a move from leaving the map or wrapping into another row.
-                if (neighbor < height)
+                if (neighborY < height)
                 {
-                    int neighborIndex = neighbor * width + x;
+                    int neighborIndex = neighborY * width + x;
                     // A blocked neighbour is left out. The tile being expanded is never checked
                     // itself, so a blocked start tile still has neighbours.
                     if (this.blockedTiles == null || !this.blockedTiles.Contains(neighborIndex))
@@ -86,10 +86,10 @@ namespace Mage.Core.Navigation
 
             if ((mask & 2) != 0)
             {
-                int neighbor = x - 1;
-                if (neighbor >= 0)
+                int neighborX = x - 1;
+                if (neighborX >= 0)
                 {
-                    int neighborIndex = y * width + neighbor;
+                    int neighborIndex = y * width + neighborX;
                     if (this.blockedTiles == null || !this.blockedTiles.Contains(neighborIndex))
                     {
                         yield return neighborIndex;
@@ -99,10 +99,10 @@ namespace Mage.Core.Navigation
 
             if ((mask & 4) != 0)
             {
-                int neighbor = x + 1;
-                if (neighbor < width)
+                int neighborX = x + 1;
+                if (neighborX < width)
                 {
-                    int neighborIndex = y * width + neighbor;
+                    int neighborIndex = y * width + neighborX;
                     if (this.blockedTiles == null || !this.blockedTiles.Contains(neighborIndex))
                     {
                         yield return neighborIndex;
@@ -112,17 +112,16 @@ namespace Mage.Core.Navigation
 
             if ((mask & 8) != 0)
             {
-                int neighbor = y - 1;
-                if (neighbor >= 0)
+                int neighborY = y - 1;
+                if (neighborY >= 0)
                 {
-                    int neighborIndex = neighbor * width + x;
+                    int neighborIndex = neighborY * width + x;
                     if (this.blockedTiles == null || !this.blockedTiles.Contains(neighborIndex))
                     {
                         yield return neighborIndex;
                     }
                 }
             }
-            yield break;
         }
     }
 }
