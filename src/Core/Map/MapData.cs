@@ -120,8 +120,7 @@ namespace Mage.Core.Map
                 return null;
             }
 
-            int index = this.ToIndex(x, y);
-            return this.tiles[index];
+            return this.tiles[this.ToIndex(x, y)];
         }
 
         /// <summary>

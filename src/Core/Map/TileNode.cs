@@ -174,8 +174,7 @@ namespace Mage.Core.Map
         /// <returns>True, если объект является TileNode с такими же координатами, иначе false.</returns>
         public override bool Equals(object obj)
         {
-            TileNode tileNode = obj as TileNode;
-            return this.Equals(tileNode);
+            return this.Equals(obj as TileNode);
         }
 
         /// <summary>

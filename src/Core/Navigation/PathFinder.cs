@@ -78,23 +78,23 @@ namespace Mage.Core.Navigation
         /// </summary>
         private static List<int> ReconstructPath(Dictionary<int, int> from, int goal)
         {
-            List<int> list = new List<int>();
-            int i = goal;
+            List<int> path = new List<int>();
+            int tile = goal;
             // Either -1 or a missing parent entry ends the walk, so the start can be recorded
             // either way.
-            while (i != -1)
+            while (tile != -1)
             {
-                list.Add(i);
-                if (!from.TryGetValue(i, out var value))
+                path.Add(tile);
+                if (!from.TryGetValue(tile, out var parent))
                 {
                     break;
                 }
-                i = value;
+                tile = parent;
             }
             // Nodes are collected goal-first, and reversing gives the start-to-goal order that
             // TileProjector.ToDirections expects.
-            list.Reverse();
-            return list;
+            path.Reverse();
+            return path;
         }
     }
 }

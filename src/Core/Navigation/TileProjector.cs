@@ -42,7 +42,7 @@ namespace Mage.Core.Navigation
                 return new List<Direction>();
             }
 
-            List<Direction> list = new List<Direction>(tilePath.Count - 1);
+            List<Direction> steps = new List<Direction>(tilePath.Count - 1);
             for (int i = 1; i < tilePath.Count; i++)
             {
                 int tileIndex = tilePath[i - 1];
@@ -55,11 +55,10 @@ namespace Mage.Core.Navigation
                 ToCoordinates(width, nextTileIndex, out nextX, out nextY);
                 // Consecutive tiles must be adjacent. Any other pair produces Direction.None for
                 // that step.
-                Direction item = GetDirection(x, y, nextX, nextY);
-                list.Add(item);
+                steps.Add(GetDirection(x, y, nextX, nextY));
             }
 
-            return list;
+            return steps;
         }
 
         /// <summary>
